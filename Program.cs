@@ -1,4 +1,4 @@
-// The start: does the host's part. Builds the scene Scene, then plays it by typed commands.
+// The start, the host's part: builds the scene Scene, then plays it by typed commands.
 using System;
 using System.Linq;
 using UnityEngine;

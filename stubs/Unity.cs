@@ -64,8 +64,9 @@ namespace UnityEngine
 				foreach (MonoBehaviour behaviour in o.components.OfType<MonoBehaviour>().ToArray()) behaviour.Resume();
 			}
 			var now = new HashSet<(Collider, Collider)>();
-			foreach (Collider a in Colliders().ToList())
-				foreach (Collider b in Colliders().ToList())
+			var colliders = Colliders().ToList();
+			foreach (Collider a in colliders)
+				foreach (Collider b in colliders)
 					if (a != b && (a.transform.position - b.transform.position).magnitude < 2 && now.Add((a, b)) && !touching.Contains((a, b)))
 						a.gameObject.SendMessage("OnTriggerEnter", b);
 			touching = now;
