@@ -94,7 +94,7 @@ public class GameControl : MonoBehaviour
 			
 			// The layer mask limits hits to its layers, so a click elsewhere still plays the shot
 			// and animation but scores nothing.
-			if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 1000, (int)layerMask))
+			if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 1000, layerMask))
 			{
 				Transform hitTransform = hit.collider.gameObject.transform;
 				playerTransform.LookAt(new Vector3(hitTransform.position.x, playerTransform.position.y, hitTransform.position.z));
